@@ -1,0 +1,29 @@
+using UnityEngine;
+using System.Collections;
+
+public class CreateProjectile : MonoBehaviour
+{
+    public GameObject ProjectileObj;
+    public float time;
+    private InputManager _inputManager;
+    void Start()
+    {
+        _inputManager = GameObject.Find("GameManager").GetComponent<InputManager>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (_inputManager.GetInputStatus() == InputManager.InputStatus.capturingSwing)
+        {
+            StartCoroutine(createProjectile());
+        }
+    }
+
+    IEnumerator createProjectile()
+    {
+        yield return new WaitForSeconds(time);
+        GameObject Clone = Instantiate(ProjectileObj, transform.position, Quaternion.identity) as GameObject;
+
+    }
+}

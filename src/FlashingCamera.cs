@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// Every _WatingTime seconds, activates a random camera and turns off the last one.
+/// </summary>
+public class FlashingCamera : MonoBehaviour
+{
+    public GameObject[] cameraObj;
+    public float _WatingTime;
+    float startTime;
+    int currentCam;
+    int prevCam;
+    // Use this for initialization
+    void Start()
+    {
+        startTime = Time.time;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (Time.time - startTime >= _WatingTime)
+        {
+            prevCam = currentCam;
+            // The same index may come up twice; it is then activated and at once turned off,
+            // leaving no camera from this set on.
+            currentCam = UnityEngine.Random.Range(0, cameraObj.Length);
+            cameraObj[currentCam].SetActive(true);
+            cameraObj[prevCam].SetActive(false);
+            startTime = Time.time;
+        }
+    }
+}

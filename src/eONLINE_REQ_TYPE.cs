@@ -1,0 +1,19 @@
+public enum eONLINE_REQ_TYPE
+{
+	/// <summary>
+	/// Order sets the values. CallBack compares against LOGOUT and both ranking types.
+	/// </summary>
+	LOGIN,
+	LOGOUT,
+	INVITE_FRIENDS,
+	SHARE_ON_WALL,
+	SHARE_SCREEN_SHOT_ON_WALL,
+	UPDATE_VALUE_TO_SERVER,
+	GET_VALUE_FOR_KEY_FROM_SERVER,
+	GET_TOP_RANKING_LIST,
+	GET_TOP_N_RANKING_LIST,
+	NO_INTERNET_CONNECTION,
+	GET_CURRENT_USER_RANK,
+	LOAD_USER_DETAILS,
+	GET_TOP_RANKER
+}
