@@ -81,7 +81,8 @@ public class FBTableViewDelegate : CTableViewDelegate
 				// type 0.
 				JSONObject json = new JSONObject();
 				json.type = JSONObject.Type.OBJECT;
-				json.AddField("textField1","NO STATS TODAY");
+				json.AddField("Name","NO STATS TODAY");
+				json.AddField("Picture",string.Empty);
 				json.AddField("Rounds",0);
 				json.AddField("textField2",string.Empty);
 				json.AddField("textField4",string.Empty);

@@ -22,11 +22,10 @@ public class FlashingCamera : MonoBehaviour
         if (Time.time - startTime >= _WatingTime)
         {
             prevCam = currentCam;
-            // The same index may come up twice; it is then activated and at once turned off,
-            // leaving no camera from this set on.
+            // The previous camera goes off first, so a repeated index leaves that camera on.
             currentCam = UnityEngine.Random.Range(0, cameraObj.Length);
-            cameraObj[currentCam].SetActive(true);
             cameraObj[prevCam].SetActive(false);
+            cameraObj[currentCam].SetActive(true);
             startTime = Time.time;
         }
     }

@@ -26,6 +26,8 @@ public class OnlineSocialHandler : MonoBehaviour
     string mInviteStr = string.Empty;
     string mShareStr = string.Empty;
     public string ApiQuery = string.Empty;
+    // Address the connection check pings (inspector setting).
+    public string _pingAddress = "74.125.224.72";
     // Use this for initialization
     void Start()
     {
@@ -285,8 +287,8 @@ public class OnlineSocialHandler : MonoBehaviour
          
         while (thereIsConnection == true)
         {
-            // The address is a fixed literal; only its reply matters.
-            Ping testPing = new Ping("74.125.224.72");
+            // Only the reply from the set address matters.
+            Ping testPing = new Ping(_pingAddress);
              
             
             timeTaken = 0f;
@@ -338,7 +340,7 @@ public class OnlineSocialHandler : MonoBehaviour
      
         while (thereIsConnection == true)
         {
-            Ping testPing = new Ping("74.125.224.72");
+            Ping testPing = new Ping(_pingAddress);
              
             
             timeTaken = 0f;
@@ -516,7 +518,7 @@ public class OnlineSocialHandler : MonoBehaviour
      
         while (thereIsConnection == true)
         {
-            Ping testPing = new Ping("74.125.224.72");
+            Ping testPing = new Ping(_pingAddress);
              
             timeTaken = 0f;
             

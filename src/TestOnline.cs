@@ -47,6 +47,7 @@ public class TestOnline : MonoBehaviour {
 				eachItem.AddField("Image" , data[i]._UserImageURL.ToString());
 				eachItem.AddField("UserId" , data[i]._UserId);
 				eachItem.AddField("Score" , data[i]._UserScore.ToString());
+				eachItem.AddField("Rank" , data[i]._UserRank.ToString());
 				eachItem.AddField("Installed" , true);
 				jsonobj.list.Add(eachItem);
 			}

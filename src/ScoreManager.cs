@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// Scores the shot of the ball in play.
+/// </summary>
+public class ScoreManager : MonoBehaviour {
+	public static ScoreManager instance;
+	/// <summary>Points of any scored shot, before the curve bonus.</summary>
+	public int _baseScore = 10;
+	private BallHandler mBallHandler;
+
+	void Awake () {
+		instance = this;
+	}
+
+	void Start () {
+		mBallHandler = GameObject.Find ("GameManager").GetComponent<BallHandler> ();
+	}
+
+	/// <summary>
+	/// The base score plus one point per degree of curve of the ball's path so far, times the
+	/// sudden-death power (x2, x3, x4) when one is on.
+	/// </summary>
+	public int GetCurrentShotScore () {
+		GameObject ball = InputManager.GetInstance ().GetRefOfBall ();
+		int score = _baseScore + mBallHandler.GetCurveAngel (ball.transform.position);
+		if (SuddenDeath.instance != null) {
+			score *= SuddenDeath.instance.GetMultiplier ();
+		}
+		return score;
+	}
+}
