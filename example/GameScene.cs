@@ -144,9 +144,9 @@ public class GameScene
 			level.GetComponent<SkillShots>()._ballPositions = new Vector3[] { BallSpot, new Vector3(-3.5f, -18.57f, 88) };
 			level.GetComponent<SkillShots>()._zoneRange = 1;
 			LevelHandler levelHandler = level.GetComponent<LevelHandler>();
-			levelHandler._arrLevelAssetHandlers = new GameObject[] { Make("Ring1", null, new Vector3(-4, -15, 100), typeof(MeshRenderer), typeof(LevelAssetHandler)), Make("Ring2", null, new Vector3(-4, -14, 108), typeof(MeshRenderer), typeof(LevelAssetHandler)) };
-			levelHandler._minX = -10;
-			levelHandler._maxX = 2;
+			levelHandler._arrLevelAssetHandlers = new GameObject[] { Make("Ring1", null, new Vector3(-0.5f, -9.5f, 100), typeof(MeshRenderer), typeof(LevelAssetHandler)), Make("Ring2", null, new Vector3(3, -3.5f, 109), typeof(MeshRenderer), typeof(LevelAssetHandler)) };
+			levelHandler._minX = -20;
+			levelHandler._maxX = 30;
 			level.GetComponent<InstructionManager>()._instructionScreen = instruction;
 			poles.AddComponent<PoleMovementRotation>();
 			Make("Challenge", null, Vector3.zero, typeof(ChallengeInstructor)).GetComponent<ChallengeInstructor>()._instructionScreen = instruction;
@@ -241,7 +241,7 @@ public class GameScene
 		windmill.GetComponent<WingRotation>()._wing = Make("Wing", windmill, Vector3.zero, typeof(MeshRenderer));
 		windmill.GetComponent<WingRotation>().rotationSpeed = 2;
 		WingMovement plane = Make("Plane", null, new Vector3(0, 30, 160), typeof(WingMovement)).GetComponent<WingMovement>();
-		plane.transform.eulerAngles = new Vector3(0, 90, 0);
+		plane.transform.eulerAngles = new Vector3(0, 270, 0);
 		plane._ismovement = true;
 		plane.movementSpeed = 5;
 		plane.leftRestriction = -40;
@@ -254,7 +254,7 @@ public class GameScene
 		rank._position = new Vector3(0.1f, 0.9f, 0);
 		rank._otherPosition = new Vector3(0.2f, 0, 0);
 		GameObject trail = EngineHost.Prefab("SwipeTrail");
-		trail.AddComponent<TrailRenderer>().enabled = false;
+		trail.AddComponent<TrailRenderer>();
 		trail.AddComponent<TrailTest>();
 		Make("TrailManager", null, Vector3.zero, typeof(TrailManager)).GetComponent<TrailManager>().swipeTrailPrefab = trail;
 		CreateProjectile projectiles = Make("BallSparks", null, new Vector3(-4, -18, 90), typeof(CreateProjectile)).GetComponent<CreateProjectile>();
@@ -328,9 +328,9 @@ public class GameScene
 		CFBFriendListCell fields = cell.AddComponent<CFBFriendListCell>();
 		fields._Textfield1 = Text("Name", cell, -2);
 		fields._Textfield2 = Text("Message", cell, 0);
-		fields._ImageField1 = Make("Picture", cell, new Vector3(-3.5f, 0, 0), typeof(MeshRenderer));
-		Make("AcceptBtn", cell, new Vector3(2, 0, 0), typeof(BoxCollider)).transform.localScale = new Vector3(1.5f, 1, 1);
-		Make("InviteBtn", cell, new Vector3(3.5f, 0, 0), typeof(BoxCollider)).transform.localScale = new Vector3(1.5f, 1, 1);
+		fields._ImageField1 = Make("Picture", cell, new Vector3(-3, 0, 0), typeof(MeshRenderer));
+		Make("AcceptBtn", cell, new Vector3(1, 0, 0), typeof(BoxCollider)).transform.localScale = new Vector3(1.5f, 1, 1);
+		Make("InviteBtn", cell, new Vector3(2.5f, 0, 0), typeof(BoxCollider)).transform.localScale = new Vector3(1.5f, 1, 1);
 		return cell;
 	}
 
