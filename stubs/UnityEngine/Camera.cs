@@ -23,7 +23,7 @@ namespace UnityEngine
 			get
 			{
 				foreach (Camera c in EngineHost.SceneComponents<Camera>())
-					if (c.enabled && c.gameObject.activeInHierarchy && c.gameObject.tag == "MainCamera") return c;
+					if (c.enabled && c.gameObject.tag == "MainCamera") return c;
 				return null;
 			}
 		}

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: Physics. Raycasts against BoxColliders only; gravity is read by
 // the rigidbody step.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -18,7 +17,7 @@ namespace UnityEngine
 			bool found = false;
 			foreach (BoxCollider box in EngineHost.SceneComponents<BoxCollider>())
 			{
-				if (!box.enabled || !box.gameObject.activeInHierarchy) continue;
+				if (!box.enabled) continue;
 				float t;
 				if (HitBox(box, ray, out t) && t <= best)
 				{
@@ -29,22 +28,14 @@ namespace UnityEngine
 			return found;
 		}
 
-		// Ray in the box's local space (world -> each transform's local, root first), then a slab test.
+		// Ray in the box's local space (two points through InverseTransformPoint), then a slab test.
 		static bool HitBox(BoxCollider box, Ray ray, out float t)
 		{
 			t = 0f;
-			var chain = new List<Transform>();
-			for (Transform tr = box.transform; tr != null; tr = tr.parent) chain.Add(tr);
-			Vector3 o = ray.origin, d = ray.direction;
-			for (int i = chain.Count - 1; i >= 0; i--)
-			{
-				Transform tr = chain[i];
-				Vector3 s = tr.localScale;
-				if (s.x == 0f || s.y == 0f || s.z == 0f) return false;
-				Quaternion inv = Quaternion.Inverse(tr.localRotation);
-				o = inv * (o - tr.localPosition); d = inv * d;
-				o = new Vector3(o.x / s.x, o.y / s.y, o.z / s.z); d = new Vector3(d.x / s.x, d.y / s.y, d.z / s.z);
-			}
+			Vector3 s = box.transform.LossyScale;
+			if (s.x == 0f || s.y == 0f || s.z == 0f) return false;
+			Vector3 o = box.transform.InverseTransformPoint(ray.origin);
+			Vector3 d = box.transform.InverseTransformPoint(ray.origin + ray.direction) - o;
 			Vector3 min = box.center - box.size * 0.5f, max = box.center + box.size * 0.5f;
 			float tNear = float.NegativeInfinity, tFar = float.PositiveInfinity;
 			for (int a = 0; a < 3; a++)

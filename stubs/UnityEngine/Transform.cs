@@ -37,7 +37,7 @@ namespace UnityEngine
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
-		Vector3 LossyScale { get { return mParent == null ? mLocalScale : Vector3.Scale(mParent.LossyScale, mLocalScale); } }
+		internal Vector3 LossyScale { get { return mParent == null ? mLocalScale : Vector3.Scale(mParent.LossyScale, mLocalScale); } }
 
 		/// <summary>Setting it keeps the world position, rotation and scale.</summary>
 		public Transform parent
@@ -79,7 +79,7 @@ namespace UnityEngine
 
 		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 
-		Vector3 InverseTransformPoint(Vector3 position)
+		internal Vector3 InverseTransformPoint(Vector3 position)
 		{
 			Vector3 p = mParent == null ? position : mParent.InverseTransformPoint(position);
 			p = Quaternion.Inverse(mLocalRotation) * (p - mLocalPosition);
