@@ -25,6 +25,7 @@ public class BarAnimation : MonoBehaviour
     /// </summary>
     public void ExitAnimation()
     {
+        StopActions();
         mAnimationObject = new GameObject();
         mAnimationObject.name = "Trial animation";
         Vector3 scale = transform.localScale;

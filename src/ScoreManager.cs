@@ -18,12 +18,15 @@ public class ScoreManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The base score plus one point per degree of curve of the ball's path so far, times the
-	/// sudden-death power (x2, x3, x4) when one is on.
+	/// The base score plus, once the ball is kicked, one point per degree of curve of its path so
+	/// far, times the sudden-death power (x2, x3, x4) when one is on.
 	/// </summary>
 	public int GetCurrentShotScore () {
-		GameObject ball = InputManager.GetInstance ().GetRefOfBall ();
-		int score = _baseScore + mBallHandler.GetCurveAngel (ball.transform.position);
+		InputManager inputManager = InputManager.GetInstance ();
+		int score = _baseScore;
+		if (inputManager.GetInputStatus () == InputManager.InputStatus.capturingSwing) {
+			score += mBallHandler.GetCurveAngel (inputManager.GetRefOfBall ().transform.position);
+		}
 		if (SuddenDeath.instance != null) {
 			score *= SuddenDeath.instance.GetMultiplier ();
 		}

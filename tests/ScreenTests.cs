@@ -144,6 +144,10 @@ public class ScreenTests
 		Scene.Type(Kick);
 		PopUpManager.instance.CreatePopUp(PopUpType.scoreincreaser);
 		string expected = "+" + ScoreManager.instance.GetCurrentShotScore();
+		// The kicked ball's curve counts.
+		int curve = GameObject.Find("GameManager").GetComponent<BallHandler>().GetCurveAngel(InputManager.GetInstance().GetRefOfBall().transform.position);
+		Assert.True(curve > 0);
+		Assert.Equal("+" + (10 + curve), expected);
 		GameObject popUp = One("ScoreIncreaser(Clone)");
 		GUIText text = popUp.GetComponent<GUIText>();
 		int top = 0, size = 0, frames = 0;
@@ -172,7 +176,8 @@ public class ScreenTests
 		GuiTextManager.instance.UpdateText();
 		Assert.Equal("x1", GameObject.Find("MultiplierText").GetComponent<GUIText>().text);
 		Power(SuddenDeath.PowerType.x3);
-		int score = 3 * (10 + GameObject.Find("GameManager").GetComponent<BallHandler>().GetCurveAngel(InputManager.GetInstance().GetRefOfBall().transform.position));
+		// A ball not yet kicked has no curve.
+		int score = 3 * 10;
 		PopUpManager.instance.CreatePopUp(PopUpType.scoreincreaser);
 		GuiTextManager.instance.UpdateText();
 		EngineHost.Frame();
@@ -211,6 +216,16 @@ public class ScreenTests
 		EngineHost.Run(0.18f);
 		Assert.True(bar != null && bar.localScale.y < 57);
 		EngineHost.Frame();
+		Assert.True(GameObject.Find("PowerBar") == null);
+		Assert.Equal(0, bar.localScale.y);
+		Assert.Empty(Scene.All("Trial animation"));
+		// An exit during the entry ends as an exit alone.
+		Scene.Play(GameManager.GameMode.Training);
+		bar = GameObject.Find("PowerBar").transform;
+		BarAnimation.barAnimation.EntryAnimation();
+		EngineHost.Run(0.16f);
+		BarAnimation.barAnimation.ExitAnimation();
+		EngineHost.Run(0.4f);
 		Assert.True(GameObject.Find("PowerBar") == null);
 		Assert.Equal(0, bar.localScale.y);
 		Assert.Empty(Scene.All("Trial animation"));
@@ -267,16 +282,16 @@ public class ScreenTests
 	[Fact]
 	public void FlashingCameras()
 	{
-		// With this seed an index repeats once a single camera is on: it must stay on.
+		// Exactly one camera is on from the load on; with this seed an index repeats: it must stay on.
 		Random.seed = 1;
 		Scene.Play(GameManager.GameMode.Training);
 		GameObject[] flashes = GameObject.Find("FlashingCameras").GetComponent<FlashingCamera>().cameraObj;
+		Assert.True(flashes[0].activeSelf);
 		for (int i = 0; i < 500; i++)
 		{
+			Assert.Single(flashes, f => f.activeSelf);
 			EngineHost.Frame();
-			Assert.Contains(flashes, f => f.activeSelf);
 		}
-		Assert.Single(flashes, f => f.activeSelf);
 	}
 
 	[Fact]
