@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.IO;
 using UnityEngine;
 
 /// <summary>
@@ -18,7 +17,6 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		string mode = args.Length > 0 ? args[0] : "Training";
-		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "flick-" + Guid.NewGuid() + ".json");
 		if (mode == "online")
 		{
 			GameScene.LoadOnline();

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -85,6 +86,37 @@ public class OnlineTests
 		Assert.Equal(3, Social.GetAppFriendsData().Count);
 		Assert.Equal("Lee Goalie", Social.GetNonAppFriendsData().Single()._UserName);
 		Assert.Equal(2, PlayerPrefs.GetInt("LoggedInStatus"));
+	}
+
+	/// <summary>Runs the start in online mode on a device (its temp folder holds PlayerPrefs' file); what it prints.</summary>
+	static string Start(string device, params string[] lines)
+	{
+		ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(System.AppContext.BaseDirectory, "Example.dll") + "\" online");
+		start.RedirectStandardInput = start.RedirectStandardOutput = true;
+		start.Environment["TMPDIR"] = device;
+		using (Process p = Process.Start(start))
+		{
+			p.StandardInput.Write(string.Join("\n", lines) + "\n");
+			p.StandardInput.Close();
+			string output = p.StandardOutput.ReadToEnd();
+			p.WaitForExit();
+			return output;
+		}
+	}
+
+	[Fact]
+	public void SessionKeptOnDevice()
+	{
+		string device = Directory.CreateTempSubdirectory("device-").FullName;
+		Assert.Contains("==Log In==", Start(device, "click 50 25"));
+		// A new start finds the session: LOGIN without a second FB.Login, and the table of the friends.
+		string again = Start(device, "click 50 25", "click 50 280", "wait 0.1");
+		Assert.Contains("Receiver LOGIN Logged In", again);
+		Assert.DoesNotContain("==Log In==", again);
+		Assert.Contains("Sam Keeper", File.ReadAllText(Path.Combine(device, "PlayerPrefs.json")));
+		// After a logout the next start asks FB.Login again.
+		Start(device, "click 50 25", "click 155 25");
+		Assert.Contains("==Log In==", Start(device, "click 50 25"));
 	}
 
 	[Fact]

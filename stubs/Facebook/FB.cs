@@ -1,6 +1,7 @@
 // Stand-in for the Facebook SDK (a sign-in service): the user and friends come from the JSON file FB.DataFile
 // names; Graph API answers are written like the real ones ('/' as '\/'); pictures are blank PNGs served on
-// 127.0.0.1; photo posts, app requests and feed posts are only printed. Callbacks are called at once.
+// 127.0.0.1; photo posts, app requests and feed posts are only printed. Callbacks are called at once. The session
+// is kept on the device (PlayerPrefs), as the SDK keeps its token, and Init restores it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -33,37 +34,52 @@ namespace Facebook
 		public static bool IsLoggedIn { get; private set; }
 		public static string AccessToken { get; private set; } = "";
 
+		/// <summary>The device's key for the logged-in user's id.</summary>
+		const string SessionKey = "FacebookStandInUserId";
 		static string mUserId, mUserName;
 		static int mPort, mPosts;
 
 		public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null, string authResponse = null)
 		{
 			IsInitialized = true;
+			// The session kept on the device comes back while its user is still the data file's user.
+			if (PlayerPrefs.HasKey(SessionKey)) SignIn(PlayerPrefs.GetString(SessionKey));
 			if (onInitComplete != null) onInitComplete();
 		}
 
 		/// <summary>Logs in as the data file's user; an error result when there is none (or Init was not called).</summary>
 		public static void Login(string scope = "", FacebookDelegate callback = null)
 		{
-			JsonElement user;
 			if (!IsInitialized) { Reply(callback, "FB.Init() has not been called", null); return; }
+			if (!SignIn(null))
+			{
+				IsLoggedIn = false; AccessToken = "";
+				Reply(callback, "Login failed: no user", null);
+				return;
+			}
+			Reply(callback, null, "{\"is_logged_in\":true,\"user_id\":" + Str(mUserId) + ",\"access_token\":" + Str(AccessToken) + "}");
+		}
+
+		public static void Logout() { IsLoggedIn = false; AccessToken = ""; PlayerPrefs.DeleteKey(SessionKey); }
+
+		/// <summary>Signs in as the data file's user, kept on the device; false when there is none or, given onlyId,
+		/// when it has another id.</summary>
+		static bool SignIn(string onlyId)
+		{
+			JsonElement user;
 			using (JsonDocument doc = Load())
 			{
-				if (doc == null || !doc.RootElement.TryGetProperty("user", out user) || user.ValueKind != JsonValueKind.Object || Id(user) == null)
-				{
-					IsLoggedIn = false; AccessToken = "";
-					Reply(callback, "Login failed: no user", null);
-					return;
-				}
+				if (doc == null || !doc.RootElement.TryGetProperty("user", out user) || user.ValueKind != JsonValueKind.Object || Id(user) == null
+					|| (onlyId != null && Id(user) != onlyId))
+					return false;
 				mUserId = Id(user);
 				mUserName = Name(user);
 			}
 			IsLoggedIn = true;
 			AccessToken = "StandInToken" + mUserId;
-			Reply(callback, null, "{\"is_logged_in\":true,\"user_id\":" + Str(mUserId) + ",\"access_token\":" + Str(AccessToken) + "}");
+			PlayerPrefs.SetString(SessionKey, mUserId);
+			return true;
 		}
-
-		public static void Logout() { IsLoggedIn = false; AccessToken = ""; }
 
 		/// <summary>GET: the two queries OnlineSocialHandler sends; POST: "me/photos" (printed). Anything else, a wrong
 		/// token or not logged in: an error result.</summary>

@@ -47,6 +47,7 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { mData[key] = value; Save(); }
 		public static void SetString(string key, string value) { mData[key] = value; Save(); }
 		public static bool HasKey(string key) { return mData.ContainsKey(key); }
+		public static void DeleteKey(string key) { mData.Remove(key); Save(); }
 		public static void DeleteAll() { mData.Clear(); Save(); }
 
 		/// <summary>Writes the file (each Set already does).</summary>
