@@ -247,11 +247,12 @@ public class GameScene
 		plane.leftRestriction = -40;
 		plane.rightRestriction = 40;
 		GameObject flashes = Make("FlashingCameras", null, new Vector3(0, -10, 120), typeof(FlashingCamera));
-		flashes.GetComponent<FlashingCamera>().cameraObj = new GameObject[] { Make("Flash1", flashes, new Vector3(-20, 0, 0), typeof(MeshRenderer)), Make("Flash2", flashes, Vector3.zero, typeof(MeshRenderer)), Make("Flash3", flashes, new Vector3(20, 0, 0), typeof(MeshRenderer)) };
-		flashes.GetComponent<FlashingCamera>()._WatingTime = 0.5f;
+		FlashingCamera flashing = flashes.GetComponent<FlashingCamera>();
+		flashing.cameraObj = new GameObject[] { Make("Flash1", flashes, new Vector3(-20, 0, 0), typeof(MeshRenderer)), Make("Flash2", flashes, Vector3.zero, typeof(MeshRenderer)), Make("Flash3", flashes, new Vector3(20, 0, 0), typeof(MeshRenderer)) };
+		flashing._WatingTime = 0.5f;
 		// Saved with only the first camera of the set on, the one the script starts from.
-		flashes.GetComponent<FlashingCamera>().cameraObj[1].SetActive(false);
-		flashes.GetComponent<FlashingCamera>().cameraObj[2].SetActive(false);
+		flashing.cameraObj[1].SetActive(false);
+		flashing.cameraObj[2].SetActive(false);
 		GetRankOnStats rank = Make("RankBoard", null, Vector3.zero, typeof(GetRankOnStats)).GetComponent<GetRankOnStats>();
 		rank._goTimeRank = Make("TimeRank", rank.gameObject, Vector3.zero, typeof(GUIText));
 		rank._position = new Vector3(0.1f, 0.9f, 0);
