@@ -233,7 +233,7 @@ public class GameScene
 		AddMoveMent clouds = Make("Clouds", null, new Vector3(0, 20, 200), typeof(MeshRenderer), typeof(AddMoveMent)).GetComponent<AddMoveMent>();
 		clouds._mMyMaterial = clouds.renderer.material;
 		clouds._fSpeedX = 0.5f;
-		clouds._fSpeedY = 0.05f;
+		clouds._fSpeedY = 2.5f;
 		OffSetManager grass = Make("Grass", null, new Vector3(0, -19, 100), typeof(MeshRenderer), typeof(OffSetManager)).GetComponent<OffSetManager>();
 		grass._mMyMaterial = grass.renderer.material;
 		grass._fSpeedX = 0.01f;
@@ -280,7 +280,10 @@ public class GameScene
 		lowStand._ModifiedTransformValues = true;
 		lowStand._Position = new Vector3(0, 0, 120);
 		quality.GetComponent<PerformanceHelper>()._MaterialOptimizeArray = new PerformanceDataMaterial[] { lowGrass };
-		quality.GetComponent<PerformanceHelper>()._ObjectOptimizeArray = new PerformanceDataPrefab[] { lowStand };
+		PerformanceDataPrefab lowSeats = new PerformanceDataPrefab();
+		lowSeats._OriginalObj = Make("Seats", lowStand._OriginalObj.transform.parent.gameObject, new Vector3(0, 2, 125), typeof(MeshRenderer));
+		lowSeats._NewObjectPrefab = EngineHost.Prefab("SeatsLow");
+		quality.GetComponent<PerformanceHelper>()._ObjectOptimizeArray = new PerformanceDataPrefab[] { lowStand, lowSeats };
 		Make("PowerBar", null, Vector3.zero, typeof(MeshRenderer), typeof(BarAnimation)).transform.localScale = new Vector3(10, 0, 1);
 	}
 

@@ -29,8 +29,7 @@ public class AddMoveMent : MonoBehaviour {
         {
             if (mfXoffset <= xTarget)
             {
-                // x speed is per second, but the y step is added once per frame, so y speed
-                // depends on frame rate.
+                // Both speeds are per second.
                 mfXoffset += _fSpeedX * Time.deltaTime;
 
             }
@@ -50,7 +49,7 @@ public class AddMoveMent : MonoBehaviour {
         {
             if (mfYoffset <= yTarget)
             {
-                mfYoffset += _fSpeedY;
+                mfYoffset += _fSpeedY * Time.deltaTime;
             }
             else
             {

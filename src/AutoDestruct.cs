@@ -26,8 +26,8 @@ public class AutoDestruct : MonoBehaviour
         if (isAlpha == true)
         {
             Color col = renderer.material.color;
-            // Takes 1 off alpha each frame, so alpha is 0 or below after the first frame.
-            --col.a;
+            // Fades from full to none over `time`, when the object goes.
+            col.a -= Time.deltaTime / time;
             renderer.material.color = col;
         }
     }

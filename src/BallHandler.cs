@@ -38,6 +38,10 @@ public class BallHandler : MonoBehaviour {
 
 		EventManager.Home += new EventManager.GameEvent(Home);
 		}
+
+	void OnDestroy () {
+		EventManager.Home -= new EventManager.GameEvent(Home);
+	}
 	
 	void Update () {
 		// In Training, holding the mouse (while not rotating or swinging) keeps pulling the ball
@@ -156,7 +160,9 @@ public class BallHandler : MonoBehaviour {
 								timeAttack.ChangeBallPosition ();
 								timeAttack.SetRoundUpCondition (false);
 								timeAttack.ChangeWindDirection ();
-								TimeAttackScreenGUIItemsManager.instance.isActivate = true;
+								if (TimeAttackScreenGUIItemsManager.instance != null) {
+										TimeAttackScreenGUIItemsManager.instance.isActivate = true;
+								}
 						}
 						ball.transform.position = timeAttack.GetBallPos ();
 						this._cameraMovement.ChangeCameraDirection (ball);

@@ -63,6 +63,7 @@ public class CFBCell : CCell
 		{
 			Debug.Log("initializeWithJSONString33"+www.error);
 		}
+		www.Dispose();
 	}
 
 	public override void refreshData( )

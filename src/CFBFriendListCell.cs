@@ -58,6 +58,7 @@ public class CFBFriendListCell : CCell
 		{
 			Debug.Log("initializeWithJSONString33"+www.error);
 		}
+		www.Dispose();
 	}
 
 	public override void refreshData( )

@@ -119,9 +119,10 @@ public class CameraMovement : MonoBehaviour {
 	}
 	public IEnumerator ResetCamera(Vector3 startPos,Vector3 startAngel)
 	{
+		float startTime = Time.time;
 		while (this.transform.position!=this.targetPos) {
-			this.transform.position=Vector3.Lerp(this.transform.position, targetPos, Time.time);
-			this.transform.eulerAngles=Vector3.Lerp(this.transform.eulerAngles, targetAngel, Time.time);
+			this.transform.position=Vector3.Lerp(this.transform.position, targetPos, Time.time - startTime);
+			this.transform.eulerAngles=Vector3.Lerp(this.transform.eulerAngles, targetAngel, Time.time - startTime);
 			yield return new WaitForEndOfFrame();
 		}
 

@@ -17,6 +17,13 @@ public class CameraRotation : MonoBehaviour {
 		EventManager.Home += new EventManager.GameEvent (Home);
 	}
 
+	void OnDestroy () {
+		EventManager.GameStart -= new EventManager.GameEvent (GameStart);
+		EventManager.GameOver -= new EventManager.GameEvent (GameOver);
+		EventManager.ReStart -= new EventManager.GameEvent (ReStart);
+		EventManager.Home -= new EventManager.GameEvent (Home);
+	}
+
 	void Update () {
 
 		if (rotation) {

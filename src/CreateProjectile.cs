@@ -6,6 +6,7 @@ public class CreateProjectile : MonoBehaviour
     public GameObject ProjectileObj;
     public float time;
     private InputManager _inputManager;
+    private bool mbProjectileStarted;
     void Start()
     {
         _inputManager = GameObject.Find("GameManager").GetComponent<InputManager>();
@@ -16,7 +17,15 @@ public class CreateProjectile : MonoBehaviour
     {
         if (_inputManager.GetInputStatus() == InputManager.InputStatus.capturingSwing)
         {
-            StartCoroutine(createProjectile());
+            if (!mbProjectileStarted)
+            {
+                mbProjectileStarted = true;
+                StartCoroutine(createProjectile());
+            }
+        }
+        else
+        {
+            mbProjectileStarted = false;
         }
     }
 

@@ -31,6 +31,12 @@ public class GameManager : MonoBehaviour {
 		EventManager.Home += new EventManager.GameEvent (Home);
 	}
 
+	void OnDestroy () {
+		EventManager.GameStart -= new EventManager.GameEvent (GameStart);
+		EventManager.GameOver -= new EventManager.GameEvent (GameOver);
+		EventManager.Home -= new EventManager.GameEvent (Home);
+	}
+
 	public GameMode GetGameMode () {
 		return _gameMode;
 	}

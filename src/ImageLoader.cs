@@ -18,5 +18,6 @@ public class ImageLoader : MonoBehaviour {
 		yield return www;
 		// Replaces this object's GUITexture with the downloaded image once the request finishes.
 		gameObject.guiTexture.texture = www.texture;
+		www.Dispose();
 	}
 }

@@ -78,6 +78,14 @@ public class InputManager : MonoBehaviour
 
     }
 
+    void OnDestroy()
+    {
+        EventManager.Pause -= new EventManager.GameEvent(this.Pause);
+        EventManager.Resume -= new EventManager.GameEvent(this.Resume);
+        EventManager.Home -= new EventManager.GameEvent(this.Home);
+        EventManager.ReStart -= new EventManager.GameEvent(this.ReStart);
+    }
+
     public static InputManager GetInstance()
     {
         return instance;

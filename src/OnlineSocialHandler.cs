@@ -123,7 +123,7 @@ public class OnlineSocialHandler : MonoBehaviour
     }
     
     /// <summary>
-    /// On error the chain stops here, so no friends are loaded and no LOGIN notice is sent.
+    /// On error the chain stops here and the interface gets the failure, as after a failed login.
     /// </summary>
     void UserInfoCallBack(FBResult result)
     {
@@ -131,6 +131,8 @@ public class OnlineSocialHandler : MonoBehaviour
         if (result.Error != null)
         {
             strResult = "Error Response:\n" + result.Error;
+            Debug.Log("==UserInfoCallBack==" + strResult);
+            OnlineInterfaceHandler.Instance.Receiver(strResult, eONLINE_REQ_TYPE.NO_INTERNET_CONNECTION, null);
             return;
         }
         else
@@ -144,10 +146,9 @@ public class OnlineSocialHandler : MonoBehaviour
         Current_User_Data._UserName = userinfo.GetField("name").str;
         Current_User_Data._UserImageURL = userinfo.GetField("picture").GetField("data").GetField("url").str.ToString();
         
-        // Splits on backslashes and joins the first five pieces back together. The URL must hold
-        // at least four backslashes, or indexing throws.
+        // Splits on backslashes and joins all the pieces back together, so the URL has none.
         string[] strarr = Current_User_Data._UserImageURL.Split('\\');
-        Current_User_Data._UserImageURL = strarr[0] + strarr[1] + strarr[2] + strarr[3] + strarr[4];
+        Current_User_Data._UserImageURL = string.Concat(strarr);
         Current_User_Data._UserScore = 0;
         
         // Friends are only requested once the current user's data is set.
@@ -166,6 +167,8 @@ public class OnlineSocialHandler : MonoBehaviour
         if (result.Error != null)
         {
             strResult = "Error Response:\n" + result.Error;
+            Debug.Log("==GetFriendsInfo==" + strResult);
+            OnlineInterfaceHandler.Instance.Receiver(strResult, eONLINE_REQ_TYPE.NO_INTERNET_CONNECTION, null);
             return;
         }
         else
@@ -216,9 +219,9 @@ public class OnlineSocialHandler : MonoBehaviour
                     friendData._UserId = friendInfo.GetField("id").str;
                     friendData._UserName = friendInfo.GetField("name").str;
                     friendData._UserImageURL = friendInfo.GetField("picture").GetField("data").GetField("url").str;
-                    // Same backslash rebuild as the user image URL; it needs at least five pieces.
+                    // Same backslash rebuild as the user image URL.
                     string[] strarr = friendData._UserImageURL.Split('\\');
-                    friendData._UserImageURL = strarr[0] + strarr[1] + strarr[2] + strarr[3] + strarr[4];
+                    friendData._UserImageURL = string.Concat(strarr);
                     friendData._UserScore = 0;
                     //Added friends to the Game have BOOL installed and no rank...
                     App_FriendsList_Data.Add(friendData);
@@ -229,7 +232,7 @@ public class OnlineSocialHandler : MonoBehaviour
                     friendData._UserName = friendInfo.GetField("name").str;
                     friendData._UserImageURL = friendInfo.GetField("picture").GetField("data").GetField("url").str.ToString();
                     string[] strarr = friendData._UserImageURL.Split('\\');
-                    friendData._UserImageURL = strarr[0] + strarr[1] + strarr[2] + strarr[3] + strarr[4];
+                    friendData._UserImageURL = string.Concat(strarr);
                     friendData._UserScore = 0;
                     //Should Invite these friends
                     Non_App_FriendsList_Data.Add(friendData);
@@ -248,8 +251,8 @@ public class OnlineSocialHandler : MonoBehaviour
     }
     
     /// <summary>
-    /// Stored status goes back to 0, so the next init asks for login again. The LOGOUT notice goes
-    /// out before the lists are emptied.
+    /// Stored status goes back to 0, so the next init asks for login again, and the login data is no
+    /// longer ready. The LOGOUT notice goes out before the user and the lists are emptied.
     /// </summary>
     public void CallLogOut()
     {
@@ -258,8 +261,10 @@ public class OnlineSocialHandler : MonoBehaviour
             FB.Logout();
         }
         PlayerPrefs.SetInt("LoggedInStatus", 0);
+        mbLoginDetails = false;
         OnlineInterfaceHandler.Instance.Receiver("Logged Out", eONLINE_REQ_TYPE.LOGOUT, null);
         
+        Current_User_Data = new UserData();
         while (App_FriendsList_Data.Count > 0)
         {
             App_FriendsList_Data.RemoveAt(0);
@@ -491,6 +496,7 @@ public class OnlineSocialHandler : MonoBehaviour
         tex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
         tex.Apply();
         byte[] screenshot = tex.EncodeToPNG();
+        Destroy(tex);
         var wwwForm = new WWWForm();
         wwwForm.AddBinaryData("image", screenshot, "InteractiveConsole.png");
         wwwForm.AddField("message", "herp derp.  I did a thing!  Did I do this right?");
@@ -618,8 +624,8 @@ public class OnlineSocialHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// Builds a ranked list in score order. Rank is position + 1 in the incoming list, so scores
-    /// with no matching friend still use up a rank.
+    /// Builds a ranked list in score order. Rank is position + 1 in the built list, so scores with
+    /// no matching friend use up no rank.
     /// </summary>
     public void SetSortedListofAppFriends(IList<ScoreData> Sorted_List_of_Friends)
     {
@@ -639,7 +645,7 @@ public class OnlineSocialHandler : MonoBehaviour
                         tempFriendData._UserScore = Sorted_List_of_Friends[i]._Score;
                         tempFriendData._UserName = App_FriendsList_Data[j]._UserName;
                         // Example: the third entry gets rank 3.
-                        tempFriendData._UserRank = i + 1;
+                        tempFriendData._UserRank = Updated_Friends_List.Count + 1;
                         Updated_Friends_List.Add(tempFriendData);
                     }
                 }
@@ -652,9 +658,9 @@ public class OnlineSocialHandler : MonoBehaviour
                 tempFriendData._UserImageURL = Current_User_Data._UserImageURL;
                 tempFriendData._UserScore = Sorted_List_of_Friends[i]._Score;
                 tempFriendData._UserName = Current_User_Data._UserName;
-                tempFriendData._UserRank = i + 1;
+                tempFriendData._UserRank = Updated_Friends_List.Count + 1;
                 // The user's rank is also stored, for the current-rank and top-N requests.
-                Current_User_Data._UserRank = i + 1;
+                Current_User_Data._UserRank = tempFriendData._UserRank;
                 Updated_Friends_List.Add(tempFriendData);
             }
         }

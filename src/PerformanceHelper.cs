@@ -85,9 +85,9 @@ public class PerformanceHelper : MonoBehaviour
                     {
                         _NewObject.transform.parent = _OriginalObjParent;
                     }
-                    _OriginalObj.transform.localPosition = _NewObject.transform.localPosition;
-                    _OriginalObj.transform.localScale = _NewObject.transform.localScale;
-                    _OriginalObj.transform.localEulerAngles = _NewObject.transform.localEulerAngles;
+                    _NewObject.transform.localPosition = _OriginalObj.transform.localPosition;
+                    _NewObject.transform.localScale = _OriginalObj.transform.localScale;
+                    _NewObject.transform.localEulerAngles = _OriginalObj.transform.localEulerAngles;
                 }
                 // Keeps name and layer so name lookups and layer masks still find the replacement.
                 _NewObject.name = _OriginalObjName;

@@ -143,6 +143,8 @@ public class OnlineTests
 		Assert.Empty(Social.GetNonAppFriendsData());
 		Assert.False(FB.IsLoggedIn);
 		Assert.Equal(0, PlayerPrefs.GetInt("LoggedInStatus"));
+		// With the session gone the profile request fails, and the caller hears of it.
+		Assert.Contains("Receiver NO_INTERNET_CONNECTION", Out(() => OnlineInterfaceHandler.Instance.SendRequest(eONLINE_REQ_TYPE.LOAD_USER_DETAILS, string.Empty)));
 	}
 
 	[Fact]
@@ -232,6 +234,13 @@ public class OnlineTests
 		// Last: nobody below.
 		OnlineInterfaceHandler.Instance.SendRequest(eONLINE_REQ_TYPE.UPDATE_VALUE_TO_SERVER, "1", null, "Score");
 		Assert.Equal("2,7,1", Ids(Ask(eONLINE_REQ_TYPE.GET_TOP_N_RANKING_LIST, "4", out r)));
+		// A friend without an id is asked for as "0"; its score matches no friend and takes no rank.
+		FB.DataFile = Data("{\"user\":{\"id\":\"1\",\"name\":\"Me\"},\"friends\":[{\"id\":\"\",\"name\":\"F0\",\"installed\":true},{\"id\":\"2\",\"name\":\"F2\",\"installed\":true},{\"id\":\"3\",\"name\":\"F3\",\"installed\":true}]}");
+		ScoreServer.DataFile = Data("{\"0\":{\"Score\":900},\"1\":{\"Score\":100},\"2\":{\"Score\":800},\"3\":{\"Score\":700}}");
+		Scene.Type("click 50 25");
+		Assert.Equal("3,1", Ids(Ask(eONLINE_REQ_TYPE.GET_TOP_N_RANKING_LIST, "3", out r)));
+		Ask(eONLINE_REQ_TYPE.GET_CURRENT_USER_RANK, "", out r);
+		Assert.Equal("3", r);
 	}
 
 	[Fact]
@@ -263,6 +272,10 @@ public class OnlineTests
 		Scene.Type("click 50 25");
 		Assert.Matches(@"^http://127\.0\.0\.1:\d+/pictures/100000000000001\.png$", Social.GetCurrentUserData()._UserImageURL);
 		Assert.Matches(@"^http://127\.0\.0\.1:\d+/pictures/100000000000002\.png$", Social.GetAppFriendsData()[0]._UserImageURL);
+		// An id with a '/' gives one more.
+		FB.DataFile = Data("{\"user\":{\"id\":\"u/1\",\"name\":\"Me\"},\"friends\":[]}");
+		Scene.Type("click 155 25", "click 50 25");
+		Assert.Matches(@"^http://127\.0\.0\.1:\d+/pictures/u/1\.png$", Social.GetCurrentUserData()._UserImageURL);
 	}
 
 	[Fact]

@@ -35,12 +35,14 @@ public class PlayTests
 		return Ball.rigidbody.velocity - Physics.gravity * EngineHost.FrameTime;
 	}
 
-	/// <summary>Frames until a new ball stands (the camera left the side range), at most 6 s.</summary>
-	static GameObject NextBall()
+	/// <summary>Frames until a new ball stands (the camera left the side range), at most 6 s, then the
+	/// camera's ease back behind it (1 s).</summary>
+	static GameObject NextBall(float ease = 1)
 	{
 		GameObject ball = Ball;
 		for (int i = 0; i < 300 && Ball == ball; i++)
 			EngineHost.Frame();
+		EngineHost.Run(ease);
 		return Ball;
 	}
 
@@ -111,11 +113,14 @@ public class PlayTests
 		EngineHost.Run(1);
 		Assert.Null(cam.parent);
 		Assert.True(cam.position.z > from.z + 1 && cam.position.x > from.x, cam.position.ToString());
-		NextBall();
+		NextBall(0);
 		Assert.True(ball == null);
 		Near(GameScene.BallSpot, Ball.transform.position);
 		Assert.True(Ball.rigidbody.isKinematic);
 		Assert.Same(Ball.transform, cam.parent);
+		// It eases back over 1 s.
+		Assert.True((cam.position - from).magnitude > 1, cam.position.ToString());
+		EngineHost.Run(1);
 		Near(from, cam.position);
 		Assert.Equal(InputManager.InputStatus.idle, In.GetInputStatus());
 	}
@@ -138,6 +143,15 @@ public class PlayTests
 		Assert.NotEqual(0, TimeAttack.instance.GetWind());
 		EngineHost.Frame();
 		Assert.True(Scene.All("RoundLabel")[0].activeSelf);
+		// A scene without the time-attack screen: the round's end still moves the ball.
+		Scene.Play(Mode.ClockShowDown);
+		TimeAttackScreenGUIItemsManager.instance = null;
+		Kick();
+		NextBall();
+		Kick();
+		NextBall();
+		Assert.NotEqual(GameScene.BallSpot, Ball.transform.position);
+		Near(TimeAttack.instance.GetBallPos(), Ball.transform.position);
 	}
 
 	[Fact]
@@ -147,11 +161,11 @@ public class PlayTests
 		UnityEngine.Random.seed = 3;
 		GameObject target = Scene.All("TargetRing(Clone)")[0];
 		Kick();
-		NextBall();
+		NextBall(0);
 		SuddenDeath.PowerType power = SuddenDeath.instance.GetPowerType();
 		Assert.NotEqual(SuddenDeath.PowerType.none, power);
 		Assert.Single(Scene.All("PowerUpX" + ((int)power + 1) + "(Clone)"));
-		EngineHost.Run(0.6f);
+		EngineHost.Run(1);
 		Assert.True(target == null);
 		Assert.NotEqual(target.transform.position, Scene.All("TargetRing(Clone)")[0].transform.position);
 		Kick();
@@ -270,7 +284,14 @@ public class PlayTests
 		EventManager.RaiseGameStart();
 		EventManager.RaiseHome();
 		Assert.False(Game.startGame);
-		Near(new Vector3(-3.94f, -18.0975f, 93.608f), In.GetCameraref().transform.position);
+		Transform cam = In.GetCameraref().transform;
+		Near(new Vector3(-3.94f, -18.0975f, 93.608f), cam.position);
+		// Once the InputManager is gone, Home no longer moves its camera.
+		UnityEngine.Object.Destroy(In);
+		EngineHost.Frame();
+		cam.position = Vector3.zero;
+		EventManager.RaiseHome();
+		Assert.Equal(Vector3.zero, cam.position);
 	}
 
 	[Fact]

@@ -123,16 +123,17 @@ public class ScreenTests
 		Assert.True(power == null);
 
 		// Particles go when their 1 s system stops (checked every 0.5 s), unless OnlyDeactivate;
-		// the bar-hit effect fades at once and goes after its time (1 s).
+		// the bar-hit effect fades out over its time (1 s) and goes then.
 		fx.waveParticle.GetComponent<CFX_AutoDestructShuriken>().OnlyDeactivate = true;
 		fx.GenerateParticle(ParticleEffectType.Goal, Vector3.zero);
 		fx.GenerateParticle(ParticleEffectType.waveParticle, Vector3.zero);
 		fx.GenerateParticle(ParticleEffectType.barHittingEffect, Vector3.zero);
 		GameObject goal = One("GoalParticle(Clone)"), wave = One("WaveParticle(Clone)"), bar = One("BarHittingParticle(Clone)");
 		EngineHost.Frame();
-		Assert.True(bar.renderer.material.color.a <= 0);
+		Assert.Equal(0.98f, bar.renderer.material.color.a, 3);
 		EngineHost.Run(0.9f);
 		Assert.True(goal != null && bar != null);
+		Assert.Equal(0.08f, bar.renderer.material.color.a, 3);
 		EngineHost.Run(0.2f);
 		Assert.True(goal == null && bar == null && wave != null);
 	}
@@ -322,9 +323,8 @@ public class ScreenTests
 		Scene.Type(Kick[0], Kick[1]);
 		Assert.Empty(Scene.All("Spark(Clone)"));
 		Scene.Type(Kick[2], Kick[3], "wait 0.2");
-		List<GameObject> sparks = Scene.All("Spark(Clone)");
-		Assert.NotEmpty(sparks);
-		Near(new Vector3(-4, -18, 90), sparks[0].transform.position);
+		// One per kick.
+		Near(new Vector3(-4, -18, 90), One("Spark(Clone)").transform.position);
 		// The next ball ends the swing capture.
 		Scene.Type("wait 4");
 		Assert.Equal(InputManager.InputStatus.idle, InputManager.GetInstance().GetInputStatus());
@@ -372,6 +372,10 @@ public class ScreenTests
 					Assert.Equal(new Vector2(1, 1), grass.mainTextureScale);
 					Near(new Vector3(0, 0, 130), stadium.localPosition);
 				}
+				// Without values of its own the replacement takes the original's place.
+				Transform seats = One("Seats").transform;
+				Assert.Equal(size[3] == 1, seats.GetComponent<MeshRenderer>() == null);
+				Near(new Vector3(0, 2, 125), seats.localPosition);
 			}
 		}
 		finally

@@ -13,8 +13,8 @@ namespace UnityEngine
 		/// <summary>Length of a frame and of the fixed step, in seconds.</summary>
 		public const float FrameTime = 0.02f;
 
-		const int Awake = 0, OnEnable = 1, Start = 2, FixedUpdate = 3, Update = 4, LateUpdate = 5, OnGUI = 6;
-		static readonly string[] mMessages = { "Awake", "OnEnable", "Start", "FixedUpdate", "Update", "LateUpdate", "OnGUI" };
+		const int Awake = 0, OnEnable = 1, Start = 2, FixedUpdate = 3, Update = 4, LateUpdate = 5, OnGUI = 6, OnDestroy = 7;
+		static readonly string[] mMessages = { "Awake", "OnEnable", "Start", "FixedUpdate", "Update", "LateUpdate", "OnGUI", "OnDestroy" };
 		static readonly Dictionary<Type, MethodInfo[]> mMethods = new Dictionary<Type, MethodInfo[]>();
 
 		internal static readonly List<GameObject> mObjects = new List<GameObject>();
@@ -164,10 +164,11 @@ namespace UnityEngine
 			foreach (Transform child in go.transform) Activate(child.gameObject, on);
 		}
 
-		/// <summary>Drops a component from the loop (destroyed).</summary>
+		/// <summary>Drops a component from the loop (destroyed); a script that woke gets OnDestroy.</summary>
 		internal static void Forget(Component c)
 		{
 			mComponents.Remove(c);
+			if (c is MonoBehaviour && ((MonoBehaviour)c).mAwoken) Send((MonoBehaviour)c, OnDestroy);
 			c.mDestroyed = true;
 			c.mLive = false;
 			if (c is MonoBehaviour) StopRoutines((MonoBehaviour)c, null);

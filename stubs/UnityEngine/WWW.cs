@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 		readonly Task mFetch;
@@ -53,6 +53,9 @@ namespace UnityEngine
 
 		/// <summary>Replaces tex's size (and PNG pixels) with the downloaded image's.</summary>
 		public void LoadImageIntoTexture(Texture2D tex) { tex.LoadImage(bytes); }
+
+		/// <summary>Lets go of the downloaded data.</summary>
+		public void Dispose() { Wait(); mBytes = new byte[0]; }
 	}
 
 	public class WWWForm
