@@ -181,7 +181,7 @@ public class InputManager : MonoBehaviour
                         mvmoveTouchStart = Input.mousePosition;
                         isCaptureSwing = true;
 
-                        t1 = (int)Time.time;
+                        miSwingStartTime = (int)Time.time;
                     }
                     mvmoveTouchEnd = Input.mousePosition;
                     float Distance = mvmoveTouchEnd.x - mvmoveTouchStart.x;
@@ -194,7 +194,7 @@ public class InputManager : MonoBehaviour
                         {
                             CaptureSwing();
                             isCaptureSwing = false;
-                            t2 = (int)Time.time;
+                            miSwingEndTime = (int)Time.time;
                             
                         }
                     }
@@ -206,10 +206,10 @@ public class InputManager : MonoBehaviour
         // (0.995,0,9.95). A zero velocity stays zero. This runs even before the game starts.
         if((_gball!=null))
         {
-            float fly_height_bal=_gball.rigidbody.velocity.magnitude;
+            float speed=_gball.rigidbody.velocity.magnitude;
             Vector3 windEffectVector=_gball.rigidbody.velocity;
             windEffectVector.x+=miWindEffect*Time.deltaTime;
-            _gball.rigidbody.velocity=fly_height_bal*windEffectVector.normalized;
+            _gball.rigidbody.velocity=speed*windEffectVector.normalized;
         }
     }
 
@@ -255,22 +255,22 @@ public class InputManager : MonoBehaviour
         }
         swipevelocity = (inputmultiplayer * mfswipeValue) / (Time.time - mfStartTime);
 
-        float x = (mfswipeValue / 15f) + (swipevelocity / 2000f);
+        float power = (mfswipeValue / 15f) + (swipevelocity / 2000f);
 
-        if (x < 15 && x > 10f)
+        if (power < 15 && power > 10f)
         {
-            x = 15;
+            power = 15;
         }
-        else if (x <= 10f)
+        else if (power <= 10f)
         {
-            x = 3;
+            power = 3;
         }
-        else if (x >= 30)
+        else if (power >= 30)
         {
-            x = 30;
+            power = 30;
         }
 
-		return x;
+		return power;
 
     }
     /// <summary>
@@ -281,8 +281,7 @@ public class InputManager : MonoBehaviour
     {
         Vector3 _tempvTargetPos = camera.ScreenToWorldPoint(new Vector3(mvtouchEndPos.x, mvtouchEndPos.y, 5.6f));
         Vector3 _tempvBallOrg = _gball.transform.position;
-        int angl = (int)Mathf.Abs(Vector3.Angle(_gball.transform.right, new Vector3(_tempvTargetPos.x - _tempvBallOrg.x, 0, _tempvTargetPos.z - _tempvBallOrg.z)));
-        return angl;
+        return (int)Mathf.Abs(Vector3.Angle(_gball.transform.right, new Vector3(_tempvTargetPos.x - _tempvBallOrg.x, 0, _tempvTargetPos.z - _tempvBallOrg.z)));
     }
     /// <summary>
     /// The cross product's y reduces to v1.y - v2.y. It is positive only when the release point
@@ -293,9 +292,7 @@ public class InputManager : MonoBehaviour
         Vector3 v1 = camera.ScreenToWorldPoint(new Vector3(mvtouchEndPos.x, mvtouchEndPos.y, 70));
         Vector3 v2 = camera.ScreenToWorldPoint(new Vector3(mvtouchStartPos.x, mvtouchStartPos.y, 70));
         Vector3 target = new Vector3(v1.x - v2.x, 0f, v1.y - v2.y);
-        float x = Vector3.Cross(new Vector3(target.x, 0, target.z), Vector3.right).y;
-
-        return x;
+        return Vector3.Cross(target, Vector3.right).y;
     }
     /// <summary>
     /// Pixels per second, with no resolution scaling.
@@ -307,9 +304,9 @@ public class InputManager : MonoBehaviour
 
     private Vector3 GetAngel()
     {
-        var v2 = this.camera.ScreenToWorldPoint(this.mvmoveTouchEnd);
-        var v21 = this._gball.transform.position;
-        return new Vector3(v2.x - v21.x, 0f, v2.z - v21.z);
+        var touchPoint = this.camera.ScreenToWorldPoint(this.mvmoveTouchEnd);
+        var ballPos = this._gball.transform.position;
+        return new Vector3(touchPoint.x - ballPos.x, 0f, touchPoint.z - ballPos.z);
     }
     /// <summary>
     /// Hit test is a square of half-width _iballDetectingRange pixels around the ball's screen
@@ -346,17 +343,16 @@ public class InputManager : MonoBehaviour
     /// </summary>
     void CaptureSwing()
     {
-        float xDistance = 30f * ((mvmoveTouchEnd.x - mvmoveTouchStart.x) / Screen.width);
         mvmoveTouchEnd.y = mvmoveTouchStart.y;
 
-        var v21 = camera.ScreenToWorldPoint(new Vector3(mvmoveTouchStart.x, mvmoveTouchStart.y, 1f));
-        var v22 = camera.ScreenToWorldPoint(new Vector3(mvmoveTouchEnd.x, mvmoveTouchEnd.y, 1f));
+        var startPoint = camera.ScreenToWorldPoint(new Vector3(mvmoveTouchStart.x, mvmoveTouchStart.y, 1f));
+        var endPoint = camera.ScreenToWorldPoint(new Vector3(mvmoveTouchEnd.x, mvmoveTouchEnd.y, 1f));
 
         if (isSwing)
         {
-            float _fSwingValue = (v22 - v21).magnitude / 7f;//sensitivity
+            float _fSwingValue = (endPoint - startPoint).magnitude / 7f;//sensitivity
             _fSwingValue *= swingSensitivity;
-            if (v22.x < v21.x)
+            if (endPoint.x < startPoint.x)
             {
                 _fSwingValue = -_fSwingValue;
             }
@@ -591,8 +587,8 @@ public class InputManager : MonoBehaviour
 	
 	public int _ballSpeed;
 	public int _windRsistance;
-    private int t1;
-    private int t2;
+    private int miSwingStartTime;
+    private int miSwingEndTime;
 
 	/// <summary>
 	/// Speed and resistance are truncated to ints; swingAngel becomes the swing sensitivity.
