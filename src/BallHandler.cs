@@ -33,7 +33,7 @@ public class BallHandler : MonoBehaviour {
 		mgBall=this.inputManager.GetRefOfBall();
 		this.mrsliderRect=new Rect(275,42, 18,394);
 		// Both reference values are replaced on every GenerateBall.
-		this.initialVector = this.target.transform.position - new Vector3 (-4, -18.57f, 90);
+		this.initialVector = this.target.transform.position - pos;
 		this.initialBallPos = new Vector3 (-4, -18.57f, 75);
 
 		EventManager.Home += new EventManager.GameEvent(Home);
@@ -76,24 +76,23 @@ public class BallHandler : MonoBehaviour {
 	{
 
 		if (_gameManager.GetGameMode () == GameManager.GameMode.SuddenDeath) {
-			SuddenDeath ssObject=SuddenDeath.instance;
-			ssObject.UpdateBall();
-			StartCoroutine(ssObject.DestroyTarget(ssObject.GetTargetCloneLocalScale()));
-			ssObject.GeneRateTarget();
+			SuddenDeath suddenDeath=SuddenDeath.instance;
+			suddenDeath.UpdateBall();
+			StartCoroutine(suddenDeath.DestroyTarget(suddenDeath.GetTargetCloneLocalScale()));
+			suddenDeath.GeneRateTarget();
 		}
 		if (this._gameManager.ChkGameOverCondition()) {
 			SetSkillShotsLevelAssets();
 			return;
 		} else {
 				if (_gameManager.GetGameMode () == GameManager.GameMode.SkillShots) {
-						SkillShots _skillShots = SkillShots.instance;
 						LevelHandler levelHandler = LevelHandler.instance;
 						levelHandler.IncreaseWindEffect ();
 					if (_gameManager.GetCategory () == GameManager.Category.ThroughRings) {
 						// Shown only when the level is complete and GetIndex returns 0.
 						if (levelHandler.ChKLevelCompletion () && _gameManager.GetIndex () == 0) {
-							InstructionManager ssInstructionManager = InstructionManager.GetInstance ();
-							ssInstructionManager.GenerateInstruction (InstructionManager.ImotionType.happy, "THATS JUST A FLUKE, DO IT TWICE \n AND PROVE ME", true);
+							InstructionManager instructionManager = InstructionManager.GetInstance ();
+							instructionManager.GenerateInstruction (InstructionManager.ImotionType.happy, "THATS JUST A FLUKE, DO IT TWICE \n AND PROVE ME", true);
 
 						}
 						for (var i=0; i<levelHandler._arrLevelAssetHandlers.Length; i++) {
@@ -226,7 +225,6 @@ public class BallHandler : MonoBehaviour {
 	public void SetSkillShotsLevelAssets()
 	{
 		if (_gameManager.GetGameMode () == GameManager.GameMode.SkillShots) {
-				SkillShots _skillShots = SkillShots.instance;
 				LevelHandler levelHandler = LevelHandler.instance;
 				if(levelHandler.GetGameOverParameter()==LevelHandler.GameOverParameter.outBoundary)
 				{
@@ -245,12 +243,9 @@ public class BallHandler : MonoBehaviour {
 	}
 	public int GetDistOfBall()
 	{
-		int distance=0;
-			// Requires TimeAttack.instance. The z gap is truncated, e.g. target z 115 and ball z
-			// 90.4 give 25.
-			distance=(int)(target.transform.position.z - TimeAttack.instance.GetBallPos().z);
-
-		return distance;
+		// Requires TimeAttack.instance. The z gap is truncated, e.g. target z 115 and ball z
+		// 90.4 give 25.
+		return (int)(target.transform.position.z - TimeAttack.instance.GetBallPos().z);
 	}
 	/// <summary>
 	/// Whole degrees between the original aim and the ball's travel, with height ignored by copying
@@ -258,11 +253,9 @@ public class BallHandler : MonoBehaviour {
 	/// </summary>
 	public int GetCurveAngel(Vector3 finalballpos)
 	{
-		int angel = 0;
 		Vector3 finalballvector = finalballpos - this.initialBallPos;
 		finalballvector.y = this.initialVector.y;
-		angel =(int)Vector3.Angle (initialVector, finalballvector);
-		return angel;
+		return (int)Vector3.Angle (initialVector, finalballvector);
 	}
 	public void setPosition()
 	{
