@@ -34,7 +34,7 @@ public class BarAnimation : MonoBehaviour
         CEaseElastic easeElastic = (CEaseElastic)mAnimationObject.AddComponent(typeof(CEaseElastic));
         easeElastic.actionWithAction(scaleTo, EaseType.EaseInOut);
         CCallFunc callBackfun = (CCallFunc)mAnimationObject.AddComponent(typeof(CCallFunc));
-        callBackfun.actionWithCallBack(new CCallFunc.CallBack(StopActions1));
+        callBackfun.actionWithCallBack(new CCallFunc.CallBack(StopActionsAndDestroy));
         CSequence sequence = (CSequence)mAnimationObject.AddComponent(typeof(CSequence));
         sequence.actionWithActions(easeElastic, callBackfun);
         sequence.runAction();
@@ -72,7 +72,7 @@ public class BarAnimation : MonoBehaviour
         }
     }
 
-    void StopActions1()
+    void StopActionsAndDestroy()
     {
         if (mAnimationObject != null)
         {

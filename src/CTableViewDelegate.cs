@@ -40,15 +40,15 @@ public class CTableViewDelegate : MonoBehaviour
 			Debug.Log("TableView Component Missing");
 		}
 
-		bool flag = false;
+		bool hasStoredData = false;
 		if( _StorageName != string.Empty )
 		{
-			flag = PlayerPrefs.HasKey(_StorageName);
+			hasStoredData = PlayerPrefs.HasKey(_StorageName);
 		}
 		
 		// Cached rows are replayed only when offline use is on and the key exists. An empty
 		// storage name never reads the cache.
-		if( _OfflineCapability && flag )
+		if( _OfflineCapability && hasStoredData )
 		{
 			_TableViewData = PlayerPrefs.GetString(_StorageName);
 			if( _TableViewData != null )

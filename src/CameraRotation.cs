@@ -5,8 +5,8 @@ public class CameraRotation : MonoBehaviour {
 	public static CameraRotation instance;
 	public GameObject lookAtobject;
 	private Vector3 endPosition;
-	private float a=30;
-	private float b=30;
+	private float radiusX=30;
+	private float radiusZ=30;
 	private bool rotation=true;
 
 	void Start () {
@@ -31,8 +31,8 @@ public class CameraRotation : MonoBehaviour {
 						Vector3 posi = transform.position;
 						// Orbits at height -10 while always facing lookAtobject. z swings 60 ± 30
 						// and x swings ±30, with one lap about every 31.4 s.
-						posi.z = (60 + 30 * Mathf.Sin (Time.time * 0.2f));
-						posi.x = (0 + a * Mathf.Cos (Time.time * 0.2f));
+						posi.z = (60 + radiusZ * Mathf.Sin (Time.time * 0.2f));
+						posi.x = (0 + radiusX * Mathf.Cos (Time.time * 0.2f));
 						posi.y = -10;
 						transform.position = posi;
 				}

@@ -186,7 +186,7 @@ public class OnlineSocialHandler : MonoBehaviour
     private void SetFriendsCategorization(string friendList)
     {
         FBKit.JSONObject friendsInfo = new FBKit.JSONObject(friendList);
-        var f = friendsInfo.GetField("friends").GetField("data").list;
+        var friends = friendsInfo.GetField("friends").GetField("data").list;
         
         // Emptied in place rather than replaced, because callers may hold the IList returned by
         // GetAppFriendsData or GetNonAppFriendsData.
@@ -199,9 +199,9 @@ public class OnlineSocialHandler : MonoBehaviour
             Non_App_FriendsList_Data.RemoveAt(0);
         }
         
-        if (f.Count > 0)
+        if (friends.Count > 0)
         {
-            foreach (FBKit.JSONObject friendInfo in f)
+            foreach (FBKit.JSONObject friendInfo in friends)
             {
                 UserData friendData;
                 friendData = new UserData();
@@ -403,7 +403,7 @@ public class OnlineSocialHandler : MonoBehaviour
             string uID = j.GetField("id").str;
 
             // excludeIds is always empty here, so no ids are excluded.
-            string[] to = excludeIds == string.Empty ? null : excludeIds.Split(',');
+            string[] excludeIdArray = excludeIds == string.Empty ? null : excludeIds.Split(',');
             int? recip;
             recip = null;
             // An empty maxRecipients leaves no limit; a non-numeric value throws and is caught
@@ -418,11 +418,10 @@ public class OnlineSocialHandler : MonoBehaviour
             //if user Id is empty then invite open ended invitation
             if (uID == string.Empty)
             {
-                string toUser = filter;
                 FB.AppRequest(message: mssg,
                               to: null,
-                              filters: toUser,//["app_non_users"] or ["app_users"] or [user_ids]
-                              excludeIds: to,
+                              filters: filter,//["app_non_users"] or ["app_users"] or [user_ids]
+                              excludeIds: excludeIdArray,
                               maxRecipients: recip,
                               data: data,
                               title: title, callback: null); 
@@ -432,7 +431,7 @@ public class OnlineSocialHandler : MonoBehaviour
                 FB.AppRequest(message: mssg,
                               to: arrayId,
                               filters: filter,//["app_non_users"] or ["app_users"] or [user_ids]
-                              excludeIds: to,
+                              excludeIds: excludeIdArray,
                               maxRecipients: recip,
                               data: data,
                               title: title, callback: null); 

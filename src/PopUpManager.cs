@@ -36,9 +36,9 @@ public class PopUpManager : MonoBehaviour
     /// Each type maps to a fixed screen name on its own manager; go loads the screen named "3".
     /// Types not listed do nothing.
     /// </summary>
-    public void CreatePopUp(PopUpType powerUpType)
+    public void CreatePopUp(PopUpType popUpType)
     {
-        switch (powerUpType)
+        switch (popUpType)
         {
             case PopUpType.great:
                 {

@@ -9,7 +9,7 @@ public class ScoreIncreaser : MonoBehaviour {
 	private GUIText scoringtext;
 	private GameManager gameManager;
 	public Vector3 targetPos;
-	private float tempSize;
+	private float shrinkStep;
 	public bool isTriger;
 	private float startTime;
 	public int targetfontsize=46;
@@ -48,10 +48,10 @@ public class ScoreIncreaser : MonoBehaviour {
 			transform.position= Vector3.MoveTowards(transform.position, targetPos, 1.0f*Time.deltaTime);	
 			// The shrink step grows every frame (2, 4, 6...), so the font can drop below
 			// targetfontsize before shrinking stops.
-			tempSize+=2;
+			shrinkStep+=2;
 			if(scoringtext.fontSize>targetfontsize)
 			{
-				scoringtext.fontSize=scoringtext.fontSize-(int)(tempSize);
+				scoringtext.fontSize=scoringtext.fontSize-(int)shrinkStep;
 			}
 
 			yield return new WaitForEndOfFrame();
@@ -62,11 +62,11 @@ public class ScoreIncreaser : MonoBehaviour {
 
 	IEnumerator InitialAnimation()
 	{
-		float temp=scoringtext.fontSize;
-		while (temp<initialTargetFontSize) {
+		float fontSize=scoringtext.fontSize;
+		while (fontSize<initialTargetFontSize) {
 			// Grows by up to 10 per frame. For example, 46 reaches 100 in six frames.
-			temp=Mathf.MoveTowards(temp, initialTargetFontSize ,10);
-			scoringtext.fontSize=(int)temp;
+			fontSize=Mathf.MoveTowards(fontSize, initialTargetFontSize ,10);
+			scoringtext.fontSize=(int)fontSize;
 			yield return new WaitForEndOfFrame();
 		}
 		isTriger = true;

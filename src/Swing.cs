@@ -28,11 +28,10 @@ public class Swing : MonoBehaviour
         {
             Vector3 v = ball.rigidbody.velocity;
             v.y = 0;
-            Vector3 v1 = Vector3.zero;
-            v1 = Quaternion.AngleAxis(90, Vector3.up) * v;
-            v1 = currentSwing * v1.normalized;
+            Vector3 push = Quaternion.AngleAxis(90, Vector3.up) * v;
+            push = currentSwing * push.normalized;
 
-            v += v1;
+            v += push;
             v.y = ball.rigidbody.velocity.y;
             ball.rigidbody.velocity = v;
         }
