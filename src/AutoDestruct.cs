@@ -46,9 +46,6 @@ public class AutoDestruct : MonoBehaviour
     /// <param name="a">Alpha value between 0 to 1</param>
     public void SetColor(float r,float g,float b,float a)
     {
-        // The value read is replaced at once; only the color passed in is applied.
-        Color cl = renderer.material.GetColor("_TintColor");
-        cl = new Color(r, g, b, a);
-        renderer.material.SetColor("_TintColor", cl);
+        renderer.material.SetColor("_TintColor", new Color(r, g, b, a));
     }
 }

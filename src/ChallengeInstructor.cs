@@ -10,8 +10,7 @@ using UnityEngine;
 		// Copies the instruction screen at the prefab's position with no rotation, then sets its
 		// text. The prefab must carry SetChallengeText.
 		mInstruction = (GameObject)Instantiate(_instructionScreen, _instructionScreen.transform.position, Quaternion.identity);
-		SetChallengeText _temp = mInstruction.GetComponent<SetChallengeText>();
-		_temp.SetText( _instructionText);
+		mInstruction.GetComponent<SetChallengeText>().SetText( _instructionText);
 	}
 	
 }

@@ -32,7 +32,7 @@ public class CreateProjectile : MonoBehaviour
     IEnumerator createProjectile()
     {
         yield return new WaitForSeconds(time);
-        GameObject Clone = Instantiate(ProjectileObj, transform.position, Quaternion.identity) as GameObject;
+        Instantiate(ProjectileObj, transform.position, Quaternion.identity);
 
     }
 }

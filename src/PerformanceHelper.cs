@@ -39,8 +39,8 @@ public class PerformanceHelper : MonoBehaviour
 
     void Start()
     {
-        float _screenRatio = (float)Screen.width / (float)Screen.height;
-        float _ratioChecker = (float)UseForRatio.x / (float)UseForRatio.y;
+        float _screenRatio = (float)Screen.width / Screen.height;
+        float _ratioChecker = UseForRatio.x / UseForRatio.y;
 
         float _optimzedChecker = Mathf.Abs(_ratioChecker - _screenRatio);
 
