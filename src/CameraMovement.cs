@@ -48,7 +48,7 @@ public class CameraMovement : MonoBehaviour {
 			// Follows only while the target is more than 2 units ahead in z.
 			if(_gtarget.transform.position.z-this.transform.position.z>2f)
 			{
-				this.transform.position=Vector3.MoveTowards(this.transform.position,new Vector3(_gtarget.transform.position.x,_gtarget.transform.position.y, _gtarget.transform.position.z), _fmovingSpeed*Time.deltaTime*mCameraSpeed);
+				this.transform.position=Vector3.MoveTowards(this.transform.position,_gtarget.transform.position, _fmovingSpeed*Time.deltaTime*mCameraSpeed);
 
 			}
 
@@ -110,9 +110,9 @@ public class CameraMovement : MonoBehaviour {
 		// pitched to 354 degrees.
 		this.targetPos = ball.transform.TransformPoint (0.25f, 1.6f, -5.8f);
 		_eventManager.SetEuelerAngel (ball.transform.eulerAngles);
-		// CameraSpeed stores half the value passed in.
 		StartCoroutine( ResetCamera(this.transform.position,this.transform.eulerAngles));
 	}
+	// Stores half the value passed in.
 	public void CameraSpeed(float cameraSpeed)
 	{
 		this.mCameraSpeed = cameraSpeed /2.0f;
