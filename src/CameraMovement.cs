@@ -120,7 +120,8 @@ public class CameraMovement : MonoBehaviour {
 	public IEnumerator ResetCamera(Vector3 startPos,Vector3 startAngel)
 	{
 		float startTime = Time.time;
-		while (this.transform.position!=this.targetPos) {
+		// A kick takes the camera off the ball and ends the ease.
+		while (this.transform.position!=this.targetPos && this.transform.parent!=null) {
 			this.transform.position=Vector3.Lerp(this.transform.position, targetPos, Time.time - startTime);
 			this.transform.eulerAngles=Vector3.Lerp(this.transform.eulerAngles, targetAngel, Time.time - startTime);
 			yield return new WaitForEndOfFrame();

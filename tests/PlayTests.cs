@@ -123,6 +123,11 @@ public class PlayTests
 		EngineHost.Run(1);
 		Near(from, cam.position);
 		Assert.Equal(InputManager.InputStatus.idle, In.GetInputStatus());
+		// A kick while it eases back, 0.2 s after the ball shows, brings the next ball too.
+		Kick();
+		ball = NextBall(0.2f);
+		Kick();
+		Assert.NotSame(ball, NextBall(0));
 	}
 
 	[Fact]
